@@ -10,13 +10,13 @@ public class Program {
 		{ "WinScene", new[] { "Winner", "RestartText" } },
 	};
 
-	// title, a game to the end, the win screen, a second game left early, the title again, and quit
+	// title, a game to the end, the win screen, a second game left early, the title again, and quit; ten minutes at the most
 	public static void Main (string[] args) {
 		var android = args.Length > 0 && args[0] == "android";
 		start(android);
 		int games = 0, frame = 0;
 		string level = null, scores = "0 - 0";
-		while (!Application.quit) {
+		for (var frames = 0; !Application.quit && frames < 36000; frames++) {
 			if (level != Application.loadedLevelName) {
 				level = Application.loadedLevelName;
 				frame = 0;
@@ -36,7 +36,7 @@ public class Program {
 				Console.WriteLine("Score: " + scores);
 			}
 		}
-		Console.WriteLine("Quit");
+		Console.WriteLine(Application.quit ? "Quit" : "Stopped after ten minutes");
 	}
 
 	public static void start (bool android) {

@@ -43,24 +43,24 @@ public static class Scenes {
 		part("LargestPaddleLeft", largestField.transform, -0.45f, 0, 0.03f, 0.2f, true);
 		part("LargestPaddleRight", largestField.transform, 0.45f, 0, 0.03f, 0.2f, true);
 
-		var field = place(new GameObject("Field"), largestField.transform, 0, 0, 0.1f, 0.1f);
+		var field = place(new GameObject("Field"), largestField.transform, 0, 0, 0.12f, 0.12f);
 		part("LargeFieldLeft", field, -0.25f, 0, 0.5f, 1, true);
 		part("LargeFieldRight", field, 0.25f, 0, 0.5f, 1, true);
 		var largePaddleLeft = paddle("LargePaddleLeft", field, -0.45f, false, scoring, "Vertical1", 6, null);
 		var largePaddleRight = paddle("LargePaddleRight", field, 0.45f, false, scoring, "Vertical2", 6, null);
-		var largeBall = place(new GameObject("LargeBall"), field, 0, 0, 0.1f, 0.1f).gameObject;
+		var largeBall = place(new GameObject("LargeBall"), field, 0, 0, 0.12f, 0.12f).gameObject;
 		ball(largeBall, 5, largePaddleLeft, largePaddleRight, scoring);
 
 		part("SmallFieldLeft", largeBall.transform, -0.25f, 0, 0.5f, 1, false);
 		part("SmallFieldRight", largeBall.transform, 0.25f, 0, 0.5f, 1, false);
 		var smallPaddleLeft = paddle("SmallPaddleLeft", largeBall.transform, -0.45f, true, scoring, null, 0.6, largePaddleLeft);
 		var smallPaddleRight = paddle("SmallPaddleRight", largeBall.transform, 0.45f, true, scoring, null, 0.6, largePaddleRight);
-		var smallBall = part("SmallBall", largeBall.transform, 0, 0, 0.1f, 0.1f, true);
+		var smallBall = part("SmallBall", largeBall.transform, 0, 0, 0.12f, 0.12f, true);
 		ball(smallBall, 0.5, smallPaddleLeft, smallPaddleRight, scoring);
 
 		part("SmallestPaddleLeft", smallBall.transform, -0.45f, 0, 0.03f, 0.2f, false);
 		part("SmallestPaddleRight", smallBall.transform, 0.45f, 0, 0.03f, 0.2f, false);
-		part("SmallestBall", smallBall.transform, 0, 0, 0.1f, 0.1f, false);
+		part("SmallestBall", smallBall.transform, 0, 0, 0.12f, 0.12f, false);
 
 		scoring.largeBall = largeBall;
 		scoring.smallBall = smallBall;
