@@ -31,9 +31,9 @@ public class Program {
 				if (level == "WinScene") Console.WriteLine("Wins: Player 1 " + WinsSingleton.p1Wins + ", Player 2 " + WinsSingleton.p2Wins);
 				scores = "0 - 0";
 			}
-			else if (level == "GameScene" && text("Player1Score") + " - " + text("Player2Score") != scores) {
-				scores = text("Player1Score") + " - " + text("Player2Score");
-				Console.WriteLine("Score: " + scores);
+			else if (level == "GameScene") {
+				var now = text("Player1Score") + " - " + text("Player2Score");
+				if (now != scores) Console.WriteLine("Score: " + (scores = now));
 			}
 		}
 		Console.WriteLine(Application.quit ? "Quit" : "Stopped after ten minutes");
