@@ -114,15 +114,15 @@ public class Scoring : MonoBehaviour {
             zoomingIn = true;
             ballPosition.x = smallBall.transform.localPosition.x;
             ballPosition.y = smallBall.transform.localPosition.y;
-            ((TweenSize)(GameObject.Find("LargestField").GetComponent(typeof(TweenSize)))).startTween(largestField.localScale.x / smallField.localScale.x, largestField.localScale.y / smallField.localScale.y, zoomDuration);
-            ((AnimateField)(GameObject.Find("SmallestPaddleLeft").GetComponent(typeof(AnimateField)))).invert();
-            ((AnimateField)(GameObject.Find("SmallestPaddleRight").GetComponent(typeof(AnimateField)))).invert();
-            ((AnimateField)(GameObject.Find("SmallestBall").GetComponent(typeof(AnimateField)))).invert();
+            GameObject.Find("LargestField").GetComponent<TweenSize>().startTween(largestField.localScale.x / smallField.localScale.x, largestField.localScale.y / smallField.localScale.y, zoomDuration);
+            GameObject.Find("SmallestPaddleLeft").GetComponent<AnimateField>().invert();
+            GameObject.Find("SmallestPaddleRight").GetComponent<AnimateField>().invert();
+            GameObject.Find("SmallestBall").GetComponent<AnimateField>().invert();
             panToCenterLargeBall();
         }
         else {
             zoomingIn = false;
-            ((TweenSize)(GameObject.Find("LargestField").GetComponent(typeof(TweenSize)))).startTween(largestField.localScale.x * smallField.localScale.x, largestField.localScale.y * smallField.localScale.y, zoomDuration);
+            GameObject.Find("LargestField").GetComponent<TweenSize>().startTween(largestField.localScale.x * smallField.localScale.x, largestField.localScale.y * smallField.localScale.y, zoomDuration);
         }
         
         if (!finalScore) {
@@ -138,14 +138,14 @@ public class Scoring : MonoBehaviour {
     {
         var finalX = -1 * largeBall.transform.position.x / GameObject.Find("Field").transform.localScale.x;
         var finalY = -1 * largeBall.transform.position.y / GameObject.Find("Field").transform.localScale.y;
-        ((TweenPosition)(GameObject.Find("LargestField").GetComponent(typeof(TweenPosition)))).startTween(finalX, finalY, zoomDuration);
+        GameObject.Find("LargestField").GetComponent<TweenPosition>().startTween(finalX, finalY, zoomDuration);
     }
 
     public virtual void endZoom(){
         if (zoomingIn)
         {
-            ((TweenSize)(GameObject.Find("LargestField").GetComponent(typeof(TweenSize)))).resetZoom();
-            ((TweenPosition)(GameObject.Find("LargestField").GetComponent(typeof(TweenPosition)))).resetPosition();
+            GameObject.Find("LargestField").GetComponent<TweenSize>().resetZoom();
+            GameObject.Find("LargestField").GetComponent<TweenPosition>().resetPosition();
             
             var position = largeBall.transform.localPosition;
             position.x = ballPosition.x;
@@ -153,38 +153,38 @@ public class Scoring : MonoBehaviour {
             position = largeBall.transform.localPosition;
             position.y = ballPosition.y;
             largeBall.transform.localPosition = position;
-            ((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).speedX = ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).speedX * 8;
-            ((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).speedY = ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).speedY * 8;
+            largeBall.GetComponent<MoveBall>().speedX = smallBall.GetComponent<MoveBall>().speedX * 8;
+            largeBall.GetComponent<MoveBall>().speedY = smallBall.GetComponent<MoveBall>().speedY * 8;
             
-            ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).resetBall();
-            ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).startRespawn();
+            smallBall.GetComponent<MoveBall>().resetBall();
+            smallBall.GetComponent<MoveBall>().startRespawn();
             
-            if (((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).notMoving())
+            if (largeBall.GetComponent<MoveBall>().notMoving())
             {
-                ((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).startRespawn();
+                largeBall.GetComponent<MoveBall>().startRespawn();
             }
 
             invertEverything();
         }
         else
         {
-            ((TweenSize)(GameObject.Find("LargestField").GetComponent(typeof(TweenSize)))).resetZoom();
+            GameObject.Find("LargestField").GetComponent<TweenSize>().resetZoom();
 
             smallBall.transform.localPosition = largeBall.transform.localPosition;
-            ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).speedX = ((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).speedX * 0.25f;
-            ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).speedY = ((MoveBall)(largeBall.GetComponent(typeof(MoveBall)))).speedY * 0.25f;
+            smallBall.GetComponent<MoveBall>().speedX = largeBall.GetComponent<MoveBall>().speedX * 0.25f;
+            smallBall.GetComponent<MoveBall>().speedY = largeBall.GetComponent<MoveBall>().speedY * 0.25f;
             
-            if (((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).notMoving())
+            if (smallBall.GetComponent<MoveBall>().notMoving())
             {
-                ((MoveBall)(smallBall.GetComponent(typeof(MoveBall)))).startRespawn();
+                smallBall.GetComponent<MoveBall>().startRespawn();
             }
-            ((MoveBall)(GameObject.Find("LargeBall").GetComponent(typeof(MoveBall)))).resetBall();
-            ((MoveBall)(GameObject.Find("LargeBall").GetComponent(typeof(MoveBall)))).startRespawn();
+            GameObject.Find("LargeBall").GetComponent<MoveBall>().resetBall();
+            GameObject.Find("LargeBall").GetComponent<MoveBall>().startRespawn();
 
             invertEverything();
-            ((AnimateField)(GameObject.Find("SmallestPaddleLeft").GetComponent(typeof(AnimateField)))).invert();
-            ((AnimateField)(GameObject.Find("SmallestPaddleRight").GetComponent(typeof(AnimateField)))).invert();
-            ((AnimateField)(GameObject.Find("SmallestBall").GetComponent(typeof(AnimateField)))).invert();
+            GameObject.Find("SmallestPaddleLeft").GetComponent<AnimateField>().invert();
+            GameObject.Find("SmallestPaddleRight").GetComponent<AnimateField>().invert();
+            GameObject.Find("SmallestBall").GetComponent<AnimateField>().invert();
         }
 
         if (finalScore == false)
@@ -216,23 +216,23 @@ public class Scoring : MonoBehaviour {
 
     public virtual void invertEverything ()
     {
-        ((AnimateField)(GameObject.Find("background").GetComponent(typeof(AnimateField)))).invert();
+        GameObject.Find("background").GetComponent<AnimateField>().invert();
         
-        ((AnimateField)(GameObject.Find("LargestField").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("LargestPaddleLeft").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("LargestPaddleRight").GetComponent(typeof(AnimateField)))).invert();
+        GameObject.Find("LargestField").GetComponent<AnimateField>().invert();
+        GameObject.Find("LargestPaddleLeft").GetComponent<AnimateField>().invert();
+        GameObject.Find("LargestPaddleRight").GetComponent<AnimateField>().invert();
 
-        ((AnimateField)(GameObject.Find("LargeFieldLeft").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("LargeFieldRight").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("LargePaddleLeft").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("LargePaddleRight").GetComponent(typeof(AnimateField)))).invert();
+        GameObject.Find("LargeFieldLeft").GetComponent<AnimateField>().invert();
+        GameObject.Find("LargeFieldRight").GetComponent<AnimateField>().invert();
+        GameObject.Find("LargePaddleLeft").GetComponent<AnimateField>().invert();
+        GameObject.Find("LargePaddleRight").GetComponent<AnimateField>().invert();
 
-        ((AnimateField)(GameObject.Find("SmallFieldLeft").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("SmallFieldRight").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("SmallPaddleLeft").GetComponent(typeof(AnimateField)))).invert();
-        ((AnimateField)(GameObject.Find("SmallPaddleRight").GetComponent(typeof(AnimateField)))).invert();
+        GameObject.Find("SmallFieldLeft").GetComponent<AnimateField>().invert();
+        GameObject.Find("SmallFieldRight").GetComponent<AnimateField>().invert();
+        GameObject.Find("SmallPaddleLeft").GetComponent<AnimateField>().invert();
+        GameObject.Find("SmallPaddleRight").GetComponent<AnimateField>().invert();
 
-        ((AnimateField)(GameObject.Find("SmallBall").GetComponent(typeof(AnimateField)))).invert();
+        GameObject.Find("SmallBall").GetComponent<AnimateField>().invert();
     }
 
     public virtual bool isZooming ()

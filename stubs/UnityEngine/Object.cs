@@ -1,5 +1,4 @@
 // Stands in for the Unity engine, which no package registry serves: objects, their components and the level that holds them.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -34,11 +33,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T> () where T : Component {
-			return (T)GetComponent(typeof(T));
-		}
-
-		public Component GetComponent (Type type) {
-			return components.Find(type.IsInstanceOfType);
+			return (T)components.Find(component => component is T);
 		}
 
 		public static GameObject Find (string name) {
