@@ -93,8 +93,6 @@ public class MoveBall : MonoBehaviour {
     {
         var pos = transform.localPosition;
         pos.x = 0;
-        transform.localPosition = pos;
-        pos = transform.localPosition;
         pos.y = 0;
         transform.localPosition = pos;
         speedX = 0;

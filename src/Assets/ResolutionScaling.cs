@@ -69,27 +69,19 @@ public class ResolutionScaling : MonoBehaviour {
 
         scale = GameObject.Find("Field").transform.localScale;
         scale.x = ballScale;
-        GameObject.Find("Field").transform.localScale = scale;
-        scale = GameObject.Find("Field").transform.localScale;
         scale.y = ballScale;
         GameObject.Find("Field").transform.localScale = scale;
         
         scale = GameObject.Find("LargeBall").transform.localScale;
         scale.x = ballScale;
-        GameObject.Find("LargeBall").transform.localScale = scale;
-        scale = GameObject.Find("LargeBall").transform.localScale;
         scale.y = ballScale;
         GameObject.Find("LargeBall").transform.localScale = scale;
         scale = GameObject.Find("SmallBall").transform.localScale;
         scale.x = ballScale;
-        GameObject.Find("SmallBall").transform.localScale = scale;
-        scale = GameObject.Find("SmallBall").transform.localScale;
         scale.y = ballScale;
         GameObject.Find("SmallBall").transform.localScale = scale;
         scale = GameObject.Find("SmallestBall").transform.localScale;
         scale.x = ballScale;
-        GameObject.Find("SmallestBall").transform.localScale = scale;
-        scale = GameObject.Find("SmallestBall").transform.localScale;
         scale.y = ballScale;
         GameObject.Find("SmallestBall").transform.localScale = scale;
     }

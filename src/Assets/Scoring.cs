@@ -149,8 +149,6 @@ public class Scoring : MonoBehaviour {
             
             var position = largeBall.transform.localPosition;
             position.x = ballPosition.x;
-            largeBall.transform.localPosition = position;
-            position = largeBall.transform.localPosition;
             position.y = ballPosition.y;
             largeBall.transform.localPosition = position;
             largeBall.GetComponent<MoveBall>().speedX = smallBall.GetComponent<MoveBall>().speedX * 8;
